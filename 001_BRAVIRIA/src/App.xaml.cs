@@ -48,7 +48,7 @@ namespace BRAVIRIA
         protected async override void OnResume()
         {
             var authService = DependencyService.Get<Services.AuthService>();
-            var automaticLoginSuccessful = await authService.TryAutomaticLoginAsync();
+            var automaticLoginSuccessful = await authService.TryAutomaticLoginAsync(System.Threading.CancellationToken.None);
             // Only after a successful automatic login is the visible page told to resume.
             // Otherwise the user is sent to sign in again.
             if (automaticLoginSuccessful == true)
@@ -83,7 +83,7 @@ namespace BRAVIRIA
                 deviceService.DevicePushNotificationToken = $"fcm-{Device.RuntimePlatform}:{e.Token}";
             }
             var authService = DependencyService.Get<Services.AuthService>();
-            await authService.UpdateDevicePushNotificationTokenAsync();
+            await authService.UpdateDevicePushNotificationTokenAsync(System.Threading.CancellationToken.None);
         }
 
         void Current_OnNotificationReceived(object source, FirebasePushNotificationDataEventArgs e)
