@@ -68,6 +68,22 @@ namespace BRAVIRIA.Tests
             }
         }
 
+        /// <summary>Types the user name and password on the login page and taps Login.</summary>
+        public void TypeAndTapLogin(string userName, string password) => Run(() =>
+        {
+            var page = Activity.ShownPage;
+            page.FindByName<Entry>("Username").Text = userName;
+            page.FindByName<Entry>("Password").Text = password;
+            page.FindByName<Button>("Login").Command.Execute(null);
+        });
+
+        public void SignIn(string userName, string password)
+        {
+            WaitForPage("LoginPage");
+            TypeAndTapLogin(userName, password);
+            WaitForPage("ShiftsPage");
+        }
+
         public void Dispose()
         {
             Activity.Finish();

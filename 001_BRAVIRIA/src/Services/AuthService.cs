@@ -33,7 +33,7 @@ namespace BRAVIRIA.Services
 
     public class AuthService
     {
-        private const string kUserAuthServiceURL = @"https://m.crewportal.example/UserAuth";
+        private static readonly string kUserAuthServiceURL = $"{Environment.GetEnvironmentVariable("BRAVIRIA_SERVICE_URL") ?? @"https://m.crewportal.example"}/UserAuth";
         private const string kSecureEmployeeID = "EmployeeID";
         private const string kSecureUserAuthToken = "AccessToken";
 

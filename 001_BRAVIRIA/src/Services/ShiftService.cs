@@ -12,7 +12,7 @@ namespace BRAVIRIA.Services
 {
     public class ShiftService
     {
-        private const string kOperationServiceURL = @"https://m.crewportal.example/Operations";
+        private static readonly string kOperationServiceURL = $"{Environment.GetEnvironmentVariable("BRAVIRIA_SERVICE_URL") ?? @"https://m.crewportal.example"}/Operations";
 
         private readonly AuthService authService;
         private readonly HttpService httpService;
