@@ -69,6 +69,8 @@ namespace Xamarin.Forms.Platform.Android
             ShownPage = page;
             if (page == null)
                 return;
+            // A page with a platform sends its alerts and action sheets at once.
+            page.IsPlatformEnabled = true;
             Console.WriteLine(string.IsNullOrEmpty(page.Title) ? $"Shown: {page.GetType().Name}" : $"Shown: {page.GetType().Name} \"{page.Title}\"");
             page.SendAppearing();
         }
