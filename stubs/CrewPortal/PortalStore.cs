@@ -1,6 +1,7 @@
 // Part of the crew-portal stand-in: its users, shifts and sessions, read from the data file and
 // changed in memory only.
 using System.Text.Json;
+using BRAVIRIA.Model.Entity;
 
 public class PortalUser
 {
@@ -8,24 +9,10 @@ public class PortalUser
     public string Email { get; set; }
     public string Password { get; set; }
     public string Employeeid { get; set; }
-    public List<PortalShift> Shifts { get; set; } = new List<PortalShift>();
+    public List<Shift> Shifts { get; set; } = new List<Shift>();
     public string PushToken { get; set; }
     public int PasswordResetsSent { get; set; }
     public DateTime? RosterLastViewed { get; set; }
-}
-
-public class PortalShift
-{
-    public int RosterID { get; set; }
-    public int EmployeeStateID { get; set; }
-    public string RosterDate { get; set; }
-    public string StartTime { get; set; }
-    public string StartSite { get; set; }
-    public string Supervisor { get; set; }
-    public string SupervisorMPhone { get; set; }
-    public string AbsenceDetail { get; set; }
-    public string BackgroundColour { get; set; }
-    public bool IsUserCanRespond { get; set; }
 }
 
 public class Session
@@ -129,7 +116,7 @@ public class PortalStore
         }
     }
 
-    public List<PortalShift> ShiftsOf(PortalUser user)
+    public List<Shift> ShiftsOf(PortalUser user)
     {
         lock (storeLock)
             return user.Shifts.ToList();
