@@ -38,9 +38,9 @@ namespace Xamarin.Forms.Platform.Android
             Application = application;
             Application.Current = application;
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, OnActionSheet);
+            application.SendStart();
             MainLoop.Idle += ShowCurrentPage;
             ShowCurrentPage();
-            application.SendStart();
         }
 
         /// <summary>The phone's back button: a page that does not take it closes the app.</summary>

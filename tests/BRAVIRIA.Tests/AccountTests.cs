@@ -47,6 +47,7 @@ namespace BRAVIRIA.Tests
             Assert.Equal("Please enter Password", viewModel.ErrorMessage);
             app.TypeAndTapLogin("jsmith", "sunrise#1");
             app.WaitUntil(() => viewModel.ErrorMessage == LoginFailed, "the failed login");
+            app.WaitUntil(() => !app.Activity.ShownPage.FindByName<AbsoluteLayout>("WaitIndicator").IsVisible, "the wait overlay to go");
 
             app.TypeAndTapLogin("jsmith@crew.example", "Sunrise#1");
             app.WaitForPage("ShiftsPage");

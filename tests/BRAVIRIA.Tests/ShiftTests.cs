@@ -128,5 +128,16 @@ namespace BRAVIRIA.Tests
             app.Settle();
             Assert.Single(app.Output.ToString().Split('\n'), line => line.StartsWith("Launcher:"));
         }
+
+        [Theory]
+        [InlineData("02/03/2020", "2nd Mar 2020")]
+        [InlineData("11/03/2020", "11th Mar 2020")]
+        [InlineData("12/03/2020", "12th Mar 2020")]
+        [InlineData("13/03/2020", "13th Mar 2020")]
+        public void RosterDateTakesOrdinalSuffixWithTeensOnTh(string rosterDate, string shown)
+        {
+            var row = new ShiftItemViewModel(new Model.Entity.Shift { RosterDate = rosterDate, BackgroundColour = "#FFFFFF" });
+            Assert.Equal(shown, row.RosterDate);
+        }
     }
 }
