@@ -58,7 +58,8 @@ namespace BRAVIRIA.Tests
             app.SignIn("mbrown", "Harbour#2");
             WaitForRoster(app, portal.User("mbrown"));
 
-            Assert.Equal("No shifts are scheduled.\nPlease check again later.", app.Run(() => ShiftList(app).Footer));
+            var footer = app.Run(() => ((IListViewController)ShiftList(app)).FooterElement.LogicalDescendants().OfType<Label>().Single().Text);
+            Assert.Equal("No shifts are scheduled.\nPlease check again later.", footer);
         }
 
         [Fact]
