@@ -75,8 +75,9 @@ namespace BRAVIRIA.Tests
         public void PdfPagesShowPackagedPdfAndShareACopy(string route, string packagePath)
         {
             using var app = StartAt(route);
-            Assert.Equal(File.ReadAllBytes(Path.Combine("Assets", packagePath)), ShownPackageFile(app));
-            Assert.StartsWith("%PDF-", System.Text.Encoding.ASCII.GetString(ShownPackageFile(app)));
+            var shown = ShownPackageFile(app);
+            Assert.Equal(File.ReadAllBytes(Path.Combine("Assets", packagePath)), shown);
+            Assert.StartsWith("%PDF-", System.Text.Encoding.ASCII.GetString(shown));
 
             TapShareAndCheckCopy(app, packagePath);
         }
