@@ -73,8 +73,12 @@ namespace BRAVIRIA.Services
                     await SecureStorage.SetAsync(kSecureUserAuthToken, response.GUID);
 
                     // Runs after the token is stored because the push registration call reads it
-                    // from secure storage.
-                    await UpdateDevicePushNotificationTokenAsync(cancellationToken);
+                    // from secure storage; a failure in it leaves the sign-in standing.
+                    try
+                    {
+                        await UpdateDevicePushNotificationTokenAsync(cancellationToken);
+                    }
+                    catch { }
                     return true;
                 }
                 else
@@ -135,10 +139,18 @@ namespace BRAVIRIA.Services
 
                     await GetUserAuthToken();
 
-                    // If either follow-up call throws, the catch returns false even though the
-                    // credentials are already stored.
-                    await UpdateDevicePushNotificationTokenAsync(cancellationToken);
-                    await UpdateKeepLoggedInAsync(cancellationToken);
+                    // The credentials are already stored, so a failure in either follow-up call
+                    // is ignored and the login still succeeds.
+                    try
+                    {
+                        await UpdateDevicePushNotificationTokenAsync(cancellationToken);
+                    }
+                    catch { }
+                    try
+                    {
+                        await UpdateKeepLoggedInAsync(cancellationToken);
+                    }
+                    catch { }
 
                     return true;
                 }

@@ -18,8 +18,8 @@ namespace BRAVIRIA.Services
         public async Task<T> GetAsync<T>(Uri uri, AuthToken authToken, CancellationToken cancellationToken)
         {
             // A new client is created for each call, so headers set here apply only to this
-            // request.
-            var client = new HttpClient();
+            // request; it is disposed with its connection when the call ends.
+            using var client = new HttpClient();
             client.DefaultRequestHeaders.Accept.Clear();
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
@@ -35,7 +35,7 @@ namespace BRAVIRIA.Services
             request.Headers.Add("authorization-token", kPublicKey);
             request.Headers.Add("request-type", 1.ToString());
 
-            HttpResponseMessage response = await client.SendAsync(request, cancellationToken);
+            using HttpResponseMessage response = await client.SendAsync(request, cancellationToken);
             if (response.IsSuccessStatusCode)
             {
                 var content = await response.Content.ReadAsStringAsync();
@@ -50,7 +50,7 @@ namespace BRAVIRIA.Services
         public async Task<string> PostAsync(Uri uri, AuthToken authToken,
             string postData, CancellationToken cancellationToken)
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
             client.DefaultRequestHeaders.Accept.Clear();
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
@@ -67,7 +67,7 @@ namespace BRAVIRIA.Services
             content.Headers.Add("authorization-token", kPublicKey);
             content.Headers.Add("request-type", 1.ToString());
 
-            HttpResponseMessage response = await client.PostAsync(uri, content, cancellationToken);
+            using HttpResponseMessage response = await client.PostAsync(uri, content, cancellationToken);
             if (response.IsSuccessStatusCode)
             {
                 return await response.Content.ReadAsStringAsync();

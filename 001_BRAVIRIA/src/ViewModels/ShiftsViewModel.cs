@@ -327,9 +327,8 @@ namespace BRAVIRIA.ViewModels
 
         void UpdateShiftBadgeCount()
         {
-            // When the list is empty the badge is not touched and keeps whatever value it had
-            // before.
-            if (ShiftItems.Count > 0)
+            // An empty list counts too, so the badge drops to zero when no shift is left.
+            if (ShiftItems != null)
             {
                 // Update shifts badge count
                 var count = ShiftItems.Where(x => !x.HasAcceptedShift).Count();
