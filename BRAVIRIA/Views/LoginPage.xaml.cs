@@ -2,7 +2,6 @@ using Plugin.FirebasePushNotification;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms;
 using Xamarin.Essentials;
 using System.Net.Http;
 using Newtonsoft.Json;
