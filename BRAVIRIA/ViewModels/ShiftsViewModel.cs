@@ -105,7 +105,7 @@ namespace BRAVIRIA.ViewModels
         {
             if (HasAcceptedShift)
             {
-                ShiftButtonBackgroundColor = Color.FromRgb(124, 252, 0);
+                ShiftButtonBackgroundColor = Color.LawnGreen;
                 ShiftButtonText = "Confirmed";
             }
             else
