@@ -97,8 +97,7 @@ namespace BRAVIRIA
                 int number;
                 if (badge is int)
                 {
-                    number = (int)badge;
-                    badgeValue = number;
+                    badgeValue = (int)badge;
                 }
                 else if (badge is string b && int.TryParse(b, out number))
                 {
